@@ -171,8 +171,6 @@ namespace norveNo.WebControls
 			if(Page.Header.FindControl(cssLinkName)==null)
 			{
 				Literal ctl=new Literal();
-
-				ctl=new Literal();
 				ctl.ID=cssLinkName ;
 				ctl.Text=strCssLink;
 			

@@ -238,8 +238,6 @@ namespace norveNo.WebControls
 				return;
 
 			Literal ctl=new Literal();
-
-			ctl=new Literal();
 			ctl.ID=cssLinkName ;
 			ctl.Text=strCssLink;
 			
